@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Simple message popup; the back button destroys it instead of hiding it.
+/// </summary>
+public class PopUp : MonoBehaviour {
+
+	public Text title_txt;
+	public Text msg_txt;
+	public Text btn_txt;
+
+	public void InitPopUp(string title,string msg,string btnText,string backBtnAction)
+	{
+	title_txt.text=title.ToString();
+	msg_txt.text=msg.ToString();
+	btn_txt.text=btnText.ToString();
+	}
+	public void BackBtn()
+	{
+		Destroy(gameObject);
+	}
+}
