@@ -108,7 +108,7 @@ public class UIController : MonoBehaviour {
 
         if (_result && _productID=="remove_ads")
         {
-            PlayerPrefs.GetString("RemoveAds" , "true");
+            PlayerPrefs.SetString("RemoveAds" , "true");
         }
 		
 		IntegrationManager.Instance.OnItemPurchased -= Instance_OnItemPurchased;

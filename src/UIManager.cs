@@ -171,17 +171,17 @@ void OnEnable()
 	void ActiveControlsEnable(string controlName)
 	{
 
-		if(controlName.Equals("Buttons"))
+		if(controlName.Equals("buttons"))
 		{
 		// Argument order is left, right, forward, reverse, handbrake, steering. Tilt hides the
 		// left and right buttons, and Steering replaces them with a wheel.
 		Controls(true, true, true, true, true, false);
 	   }
-		else if(controlName.Equals("Tilt"))
+		else if(controlName.Equals("tilt"))
 		{
 		Controls(false, false, true, true, true, false);
 	   }
-		else if(controlName.Equals("Steering"))
+		else if(controlName.Equals("steering"))
 		{
 		Controls(false, false, true, true, true, true);
 	   }
