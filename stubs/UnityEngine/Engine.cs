@@ -72,6 +72,13 @@ namespace UnityEngine
 			pendingScene = sceneOrder[index];
 		}
 
+		/// <summary>Takes the object out of the scene: no lookup or frame sees it; Instantiate copies it.</summary>
+		public static GameObject Prefab(GameObject g)
+		{
+			g.prefab = true;
+			return g;
+		}
+
 		/// <summary>Destroys all that is not kept, builds the scene, then wakes its objects in the order they were made.</summary>
 		public static void Load(string name)
 		{

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -125,6 +126,11 @@ namespace UnityEngine
 				if (c is T found)
 					return found;
 			return default(T);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>()
