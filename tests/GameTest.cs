@@ -33,6 +33,7 @@ public abstract class GameTest : IDisposable
 	{
 		Console.SetOut(console);
 		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.DoesNotContain("error:", log.ToString());
 	}
 
 	/// <summary>Runs the commands; returns what they printed.</summary>
