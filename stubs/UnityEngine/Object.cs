@@ -246,7 +246,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>One space: a parent's transform is not composed into its children's.</summary>
+	/// <summary>position and eulerAngles are the world's: the parent's composed with the local ones.</summary>
 	public class Transform : Component
 	{
 		internal Transform parentTransform;
@@ -255,19 +255,32 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localEulerAngles;
 
-		public Vector3 position { get { return localPosition; } set { localPosition = value; } }
+		public Vector3 position
+		{
+			get { return parentTransform is null ? localPosition : parentTransform.position + Turn(localPosition, parentTransform.eulerAngles, false); }
+			set { localPosition = parentTransform is null ? value : Turn(value - parentTransform.position, parentTransform.eulerAngles, true); }
+		}
 
-		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
+		/// <summary>The parent's angles plus the local ones.</summary>
+		public Vector3 eulerAngles
+		{
+			get { return parentTransform is null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles; }
+			set { localEulerAngles = parentTransform is null ? value : value - parentTransform.eulerAngles; }
+		}
 
 		public Transform parent { get { return parentTransform; } }
 
-		public Vector3 forward
+		public Vector3 forward { get { return Turn(new Vector3(0, 0, 1), eulerAngles, false); } }
+
+		/// <summary>Turns v by the angles as the engine does, about z, then x, then y; or back.</summary>
+		static Vector3 Turn(Vector3 v, Vector3 angles, bool back)
 		{
-			get
-			{
-				double pitch = localEulerAngles.x * Math.PI / 180, yaw = localEulerAngles.y * Math.PI / 180;
-				return new Vector3((float)(Math.Cos(pitch) * Math.Sin(yaw)), (float)-Math.Sin(pitch), (float)(Math.Cos(pitch) * Math.Cos(yaw)));
-			}
+			double k = (back ? -1 : 1) * Math.PI / 180;
+			double x = angles.x * k, y = angles.y * k, z = angles.z * k;
+			Vector3 AboutZ(Vector3 u) { return new Vector3((float)(u.x * Math.Cos(z) - u.y * Math.Sin(z)), (float)(u.x * Math.Sin(z) + u.y * Math.Cos(z)), u.z); }
+			Vector3 AboutX(Vector3 u) { return new Vector3(u.x, (float)(u.y * Math.Cos(x) - u.z * Math.Sin(x)), (float)(u.y * Math.Sin(x) + u.z * Math.Cos(x))); }
+			Vector3 AboutY(Vector3 u) { return new Vector3((float)(u.x * Math.Cos(y) + u.z * Math.Sin(y)), u.y, (float)(-u.x * Math.Sin(y) + u.z * Math.Cos(y))); }
+			return back ? AboutZ(AboutX(AboutY(v))) : AboutY(AboutX(AboutZ(v)));
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -293,7 +306,7 @@ namespace UnityEngine
 		{
 			Vector3 d = target.position - position;
 			double flat = Math.Sqrt(d.x * d.x + d.z * d.z);
-			localEulerAngles = new Vector3((float)(-Math.Atan2(d.y, flat) * 180 / Math.PI), (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0);
+			eulerAngles = new Vector3((float)(-Math.Atan2(d.y, flat) * 180 / Math.PI), (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0);
 		}
 	}
 }
