@@ -127,7 +127,10 @@ public static class Program
 		return "no " + method + " on " + g.name;
 	}
 
-	/// <summary>The scene, then each active Text, Image and Button, under one object or everywhere.</summary>
+	/// <summary>
+	/// The scene, then each active Text, Image, Button and material, under one object or everywhere;
+	/// under one object, also where each active object stands in the world.
+	/// </summary>
 	static string Show(GameObject under)
 	{
 		List<string> lines = new List<string> { "scene " + Engine.SceneName };
@@ -137,12 +140,17 @@ public static class Program
 			Text text = g.GetComponent<Text>();
 			Image image = g.GetComponent<Image>();
 			Button button = g.GetComponent<Button>();
+			MeshRenderer mesh = g.GetComponent<MeshRenderer>();
 			if (text != null && text.enabled)
 				parts.Add("text \"" + text.text.Replace("\n", "\\n") + "\"");
 			if (image != null && image.enabled)
-				parts.Add("image " + image.sprite + " fill " + image.fillAmount.ToString(CultureInfo.InvariantCulture));
+				parts.Add("image " + image.sprite + " fill " + image.fillAmount.ToString(CultureInfo.InvariantCulture) + (image.color.a < 1 ? " alpha " + image.color.a.ToString("0.##", CultureInfo.InvariantCulture) : ""));
 			if (button != null && button.enabled)
 				parts.Add(button.interactable ? "button" : "button locked");
+			if (mesh != null && mesh.material != null)
+				parts.Add("material " + mesh.material + (mesh.material.mainTexture.name == mesh.material.name ? "" : "/" + mesh.material.mainTexture));
+			if (under != null)
+				parts.Add("at " + g.transform.position + " turned " + g.transform.eulerAngles);
 			if (parts.Count > 0)
 				lines.Add("  " + g.name + ": " + string.Join(", ", parts));
 		}

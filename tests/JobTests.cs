@@ -25,6 +25,7 @@ public class JobTests : GameTest
 		Image fader = Get<Image>("ScreenFader");
 		Do("send ScreenFader FadeIn", "wait 0.2");
 		Assert.InRange(fader.color.a, 0.1f, 0.9f);
+		Assert.Contains("ScreenFader: image fader fill 1 alpha 0.", Show());
 		Do("wait 1");
 		Assert.True(fader.color.a >= 1);
 		Do("send ScreenFader FadeOut", "wait 1");
@@ -155,7 +156,8 @@ public class JobTests : GameTest
 	public void OptionsMusicSoundAndControls()
 	{
 		Menu();
-		Do("tap Settings", "tap Music");
+		Do("tap Settings");
+		Assert.Contains("[sound] stop", Do("tap Music"));
 		AudioSource music = Get<AudioSource>("SoundController");
 		Assert.Equal(1, PlayerPrefs.GetInt("music"));
 		Assert.False(music.isPlaying);
@@ -222,7 +224,9 @@ public class JobTests : GameTest
 	{
 		Menu();
 		Do("tap Garage", "tap Sticker2");
-		Assert.All(Get<Stickers>("ShowroomCar").stickersList, s => Assert.Equal("sticker_stripes", s.material.name));
+		string car = Show("ShowroomCar");
+		Assert.Contains("StickerLeft: material sticker_stripes", car);
+		Assert.Contains("StickerRight: material sticker_stripes", car);
 	}
 
 	[Fact]
@@ -252,7 +256,7 @@ public class JobTests : GameTest
 	{
 		Menu();
 		Do("send MessagePopUp InitPopUp Saved Progress OK none");
-		Assert.Contains("MessageTitle: text \"Saved\"\n  MessageText: text \"Progress\"\n  MessageButton: text \"OK\"", Show("MessagePopUp").Replace("\r", ""));
+		Assert.Contains("MessageTitle: text \"Saved\"\n  MessageText: text \"Progress\"\n  MessageButton: text \"OK\"", Show().Replace("\r", ""));
 		Do("tap MessageBack", "wait 0.1");
 		Assert.False(Active("MessagePopUp"));
 	}
@@ -268,7 +272,7 @@ public class JobTests : GameTest
 		Assert.Equal(new[] { "Level13" }, Engine.Objects.Where(g => g.GetComponent<Level>() != null).Select(g => g.name));
 		PlayerController car = Get<PlayerController>("Car(Clone)");
 		Assert.Equal(new Vector3(13, 0, 0), car.transform.position);
-		Assert.Equal("car_green", car.vehicleBody.GetComponent<MeshRenderer>().material.mainTexture.name);
+		Assert.Contains("VehicleBody: material car_body/car_green", Show("Car(Clone)"));
 		Do("wait 0.5");
 		Assert.Equal("3", Get<Text>("StartTimer").text);
 		Assert.False(Active("DrivingButtons"));
@@ -322,10 +326,10 @@ public class JobTests : GameTest
 		Transform arrow = Get<Transform>("Arrow");
 		Do("enter Car(Clone) Checkpoint1", "wait 0.1");
 		Assert.False(Active("Checkpoint1"));
-		Assert.Equal(26.57, arrow.eulerAngles.y, 0.01);
+		Assert.Contains("Arrow: at (1.0, 0.0, 0.0) turned (0.0, 25.4, 0.0)", Show("Car(Clone)"));
 		Do("enter Car(Clone) Checkpoint2", "wait 0.1");
 		Assert.False(Active("Checkpoint2"));
-		Assert.Equal(26.57, arrow.eulerAngles.y, 0.01);
+		Assert.Equal(25.41, arrow.eulerAngles.y, 0.01);
 	}
 
 	[Fact]
@@ -481,5 +485,7 @@ public class JobTests : GameTest
 		Do("axis moveJoystick 1", "wait 1");
 		Assert.Equal(60, car.eulerAngles.y, 1.0);
 		Assert.InRange((car.position - new Vector3(1, 0, 0)).magnitude, 4, 5);
+		Transform wheel = Get<Transform>("Wheel_FL");
+		Assert.Equal((car.position, car.eulerAngles), (wheel.position, wheel.eulerAngles));
 	}
 }

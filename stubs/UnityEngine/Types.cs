@@ -277,7 +277,7 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Prints a line for each clip it starts.</summary>
+	/// <summary>Prints a line for each clip it starts, and when it stops.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -294,6 +294,7 @@ namespace UnityEngine
 		public void Stop()
 		{
 			isPlaying = false;
+			Debug.Log("[sound] stop");
 		}
 
 		public void PlayOneShot(AudioClip clip)
