@@ -100,12 +100,12 @@ public class LevelSelection : MonoBehaviour
 
 	public static void SetTotalStarsInEachLevel(int newVal)
 	{
-		// Saved stars grow only when LevelStar beats them, capped at 3; e.g. saved 1 plus newVal 3
-		// stores 3.
+		// Saved stars are replaced only when LevelStar beats them, capped at 3; e.g. saved 1 and
+		// newVal 2 stores 2.
 		if(UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
 		{
 			int lastScore = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-			lastScore = lastScore + newVal;
+			lastScore = newVal;
 			if (lastScore>3)
 				lastScore=3;
 			PlayerPrefs.SetInt("MissionModeStars_"+UIController.SelectedMissionMode+"_"+UIController.SelectedLevel, lastScore);

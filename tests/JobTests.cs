@@ -383,6 +383,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void LevelClearRewards()
 	{
+		PlayerPrefs.SetInt("MissionModeStars_1_1", 1);
 		Drive();
 		Park();
 		Assert.Equal(2, PlayerPrefs.GetInt("MissionMode_1"));
