@@ -323,7 +323,7 @@ public static class Scenes
 		Btn("CongratsClose", congrats, lucky.disableCongratsPanel);
 
 		LevelManager levels = Add<LevelManager>(Obj("LevelManager", null));
-		levels.CarsList = new[] { Car() };
+		levels.CarsList = new[] { "car_body", "van_body", "truck_body" }.Select(Car).ToArray();
 		levels.CarMat = new[] { "car_red", "car_blue", "car_green", "car_yellow" }.Select(Mat).ToArray();
 		levels.LevelList = Enumerable.Range(1, 30).Select(n => Level(n, timeText)).ToArray();
 	}
@@ -366,12 +366,12 @@ public static class Scenes
 		return root;
 	}
 
-	static GameObject Car()
+	static GameObject Car(string body)
 	{
 		GameObject car = Obj("Car", null);
 		PlayerController player = Add<PlayerController>(car);
 		player.vehicleBody = Obj("VehicleBody", car, "Player");
-		Add<MeshRenderer>(player.vehicleBody).material = Mat("car_body");
+		Add<MeshRenderer>(player.vehicleBody).material = Mat(body);
 		Add<Collider>(player.vehicleBody);
 		player.lights = Off(Obj("Lights", car));
 		player.Camera = Off(Obj("CrashCamera", car));

@@ -19,6 +19,7 @@ public class LevelManager : MonoBehaviour
 	}
 	void CarEnable()
 	{
+		CarIndex = PlayerPrefs.GetInt("SelectedVehicle", 0);
 		GameObject vehicle = Instantiate(CarsList[CarIndex]);
 		vehicle.transform.localPosition=currlevel.vehiclePos.localPosition;
 		vehicle.transform.localEulerAngles=currlevel.vehiclePos.localEulerAngles;

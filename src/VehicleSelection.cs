@@ -32,10 +32,12 @@ public class VehicleSelection : MonoBehaviour {
 		purchasingPopUp.gameObject.SetActive (true);
 	}
 
+	// LevelManager spawns the bought vehicle in the next level.
 	public void PurchaseActiveVehicle ()
 	{
 		Constants.ConsumeTotalCash (vehiclePrices [activeVehicle]);
 		PlayerPrefs.SetInt ("Vehicle_" + activeVehicle, 1);
+		PlayerPrefs.SetInt ("SelectedVehicle", activeVehicle);
 	}
 
 	// LevelManager puts the saved colour on the car in the next level.

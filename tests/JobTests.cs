@@ -203,6 +203,8 @@ public class JobTests : GameTest
 		Do("tap BuyVehicle2", "tap BuyYes");
 		Assert.Equal(50, Constants.GetTotalCash());
 		Assert.Equal(1, PlayerPrefs.GetInt("Vehicle_1"));
+		Do("tap GarageBack", "tap Mode1", "tap Level1", "tap Play", "wait 2", "tap Continue", "wait 0.15");
+		Assert.Contains("VehicleBody: material van_body/car_blue", Show("Car(Clone)"));
 	}
 
 	[Fact]
