@@ -41,6 +41,7 @@ public class ScreenFaderSB : MonoBehaviour
 	public void FadeIn()
 	{
 	IsFadeIn =true;
+	IsFadeOut =false;
 	// Each frame alpha rises by 0.01 plus speed times deltaTime; at 60 fps that is about 0.027, so
 	// a full fade takes around 37 frames.
 	FaderImage.color = new Color (FaderImage.color.r, FaderImage.color.g, FaderImage.color.b, FaderImage.color.a + 0.01f + speed* Time.deltaTime);
@@ -53,6 +54,7 @@ public class ScreenFaderSB : MonoBehaviour
 	public void FadeOut()
 	{
 	IsFadeOut =true;
+	IsFadeIn =false;
 		FaderImage.color = new Color (FaderImage.color.r, FaderImage.color.g, FaderImage.color.b, FaderImage.color.a - 0.01f - speed* Time.deltaTime);
 		if (FaderImage.color.a <= 0)
 		IsFadeOut =false;

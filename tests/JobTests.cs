@@ -28,6 +28,8 @@ public class JobTests : GameTest
 		Assert.Contains("ScreenFader: image fader fill 1 alpha 0.", Show());
 		Do("wait 1");
 		Assert.True(fader.color.a >= 1);
+		Do("send ScreenFader FadeOut", "wait 0.2", "send ScreenFader FadeIn", "wait 1");
+		Assert.True(fader.color.a >= 1);
 		Do("send ScreenFader FadeOut", "wait 1");
 		Assert.True(fader.color.a <= 0);
 	}
