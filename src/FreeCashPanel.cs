@@ -87,6 +87,7 @@ using UnityEngine.UI;
 
 			//reset timer
 			PlayerPrefs.SetFloat("RewardTimer", TimeInSecondsToRewardAfter);
+				PlayerPrefs.SetString("LastGameTime", System.DateTime.Now.ToBinary().ToString());
 				rewardTime = PlayerPrefs.GetFloat("RewardTimer");
 
 			OpenPanel("TimerRewardPanel_No_Timer");
@@ -120,7 +121,7 @@ using UnityEngine.UI;
 			{
 				currentDate = System.DateTime.Now;
 				// LastGameTime holds DateTime.ToBinary() as a decimal string. It is written below
-				// on first launch and in ClosePanel while the timer runs.
+				// on first launch, on collecting and in ClosePanel while the timer runs.
 				long temp = System.Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
 				DateTime oldDate = DateTime.FromBinary(temp);
 

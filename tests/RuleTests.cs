@@ -56,6 +56,10 @@ public class RuleTests : GameTest
 		PlayerPrefs.SetString("LastGameTime", DateTime.Now.AddSeconds(-1300).ToBinary().ToString());
 		Do("tap FreeCash", "wait 0.1");
 		Assert.StartsWith("Collect!", Get<Text>("FreeCashTime").text);
+		Do("tap Collect");
+		Engine.Load("MainMenu");
+		Do("tap FreeCash", "wait 0.1");
+		Assert.StartsWith("Collect In:\n00h 29m 5", Get<Text>("FreeCashTime").text);
 	}
 
 	[Fact]
