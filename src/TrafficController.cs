@@ -4,6 +4,7 @@ public class TrafficController : MonoBehaviour {
 
 	public hoMove ho_move;
 	private SoundController soundController;
+	int inside;
 
 	void Start () {
 		soundController=FindObjectOfType<SoundController>();
@@ -17,6 +18,7 @@ public class TrafficController : MonoBehaviour {
 		if (coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("TrafficVehicle"))
 		{
 			print (" Traffic enter Collider with  Player");
+			inside++;
 			ho_move.Pause();
 		}
 		print (" Traffic enter Collider with ....");
@@ -27,14 +29,17 @@ public class TrafficController : MonoBehaviour {
 		if (coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("TrafficVehicle"))
 		{
 	    	print (" Traffic exit collision with Player");
-		// Movement resumes 2 s after the player or another vehicle leaves the trigger.
+		// Movement resumes 2 s after the player or another vehicle leaves the trigger, if nothing
+		// is left inside it then.
+		inside--;
 		Invoke ("Delay",2f);
 		}
 	}
 
 	void Delay()
 	{
-		ho_move.Resume();
+		if (inside == 0)
+			ho_move.Resume();
 	}
 
 }

@@ -166,7 +166,8 @@ public class UIController : MonoBehaviour {
 	
 	public void DailyBonusBtnClicked()
 	{
-		soundController.ButtonSoundPlay();
+		if(soundController != null)
+			soundController.ButtonSoundPlay();
 	}
 	
 	public void MoreGameBtnClicked()
@@ -183,7 +184,8 @@ public class UIController : MonoBehaviour {
 
 	public void FreeCashBtnClicked()
 	{
-		soundController.ButtonSoundPlay();
+		if(soundController != null)
+			soundController.ButtonSoundPlay();
 		// A destroyed pop-up compares equal to null in Unity, so only one pop-up exists at a time.
 		if(PopUpObj == null)
 			PopUpShow(freeCash);
@@ -191,7 +193,8 @@ public class UIController : MonoBehaviour {
 
 	public void StoreBtnClicked()
 	{
-		soundController.ButtonSoundPlay();
+		if(soundController != null)
+			soundController.ButtonSoundPlay();
 		if(PopUpObj == null)
 			PopUpShow(storeUI);
 	}

@@ -46,7 +46,8 @@ void OnEnable()
 		// Apply the saved layout to both the visible buttons and the player so that they agree
 		// from the start.
 		ActiveControlsEnable(Constants.GetVehicleControl());
-		playerController.controlType = Constants.GetVehicleControl();
+		if(playerController != null)
+			playerController.controlType = Constants.GetVehicleControl();
 
 		if(soundController != null)
 		{
