@@ -104,8 +104,7 @@ public class LevelSelection : MonoBehaviour
 		// newVal 2 stores 2.
 		if(UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
 		{
-			int lastScore = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-			lastScore = newVal;
+			int lastScore = newVal;
 			if (lastScore>3)
 				lastScore=3;
 			PlayerPrefs.SetInt("MissionModeStars_"+UIController.SelectedMissionMode+"_"+UIController.SelectedLevel, lastScore);
