@@ -41,8 +41,7 @@ public static class Constants
 	
 	public static int GetTotalCash()
 	{
-		int totalCash = PlayerPrefs.GetInt("TotalCash",0);
-		return totalCash;
+		return PlayerPrefs.GetInt("TotalCash",0);
 	}
 
 	/// <summary>
@@ -67,24 +66,22 @@ public static class Constants
 
 	public static int GetTotalScore()
 	{
-		int totalScore = PlayerPrefs.GetInt("TotalScore",0);
-		return totalScore;
+		return PlayerPrefs.GetInt("TotalScore",0);
 	}
 
 	/// <summary>
-	/// Also adds to the saved total; it reuses cash-named locals but writes to "TotalScore".
+	/// Also adds newVal to the saved total instead of replacing it.
 	/// </summary>
 	public static void SetTotalScore (int newVal)
 	{
-		int totalCash = GetTotalScore();
-		int newTotalCash = totalCash + newVal;
-		PlayerPrefs.SetInt("TotalScore",newTotalCash);
+		int totalScore = GetTotalScore();
+		int newTotalScore = totalScore + newVal;
+		PlayerPrefs.SetInt("TotalScore",newTotalScore);
 	}
 
 	public static string GetVehicleControl()
 	{
-		string vehicleControl = PlayerPrefs.GetString("VehicleControl","tilt");
-		return vehicleControl;
+		return PlayerPrefs.GetString("VehicleControl","tilt");
 	}
 
 	public static void SetVehicleControl (string newVal)

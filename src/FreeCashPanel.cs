@@ -122,8 +122,7 @@ using UnityEngine.UI;
 				currentDate = System.DateTime.Now;
 				// LastGameTime holds DateTime.ToBinary() as a decimal string. It is written below
 				// on first launch, on collecting and in ClosePanel while the timer runs.
-				long temp = System.Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
-				DateTime oldDate = DateTime.FromBinary(temp);
+				DateTime oldDate = DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString("LastGameTime")));
 
 
 				Difference = currentDate.Subtract(oldDate);

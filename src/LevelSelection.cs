@@ -72,8 +72,7 @@ public class LevelSelection : MonoBehaviour
 
 	public static int GetTotalUnlockLevels()
 	{
-		int GetLvl = PlayerPrefs.GetInt ("MissionMode_" +UIController.SelectedMissionMode);
-		return GetLvl;
+		return PlayerPrefs.GetInt ("MissionMode_" +UIController.SelectedMissionMode);
 	}
 	
 	public static void SetTotalUnlockLevels()
@@ -94,8 +93,7 @@ public class LevelSelection : MonoBehaviour
 	#region Stars
 	public static int GetTotalStarsInEachLevel(int levelno)
 	{
-		int starValue = PlayerPrefs.GetInt("MissionModeStars_"+UIController.SelectedMissionMode+"_"+levelno, 0);
-		return starValue;
+		return PlayerPrefs.GetInt("MissionModeStars_"+UIController.SelectedMissionMode+"_"+levelno, 0);
 	}
 
 	public static void SetTotalStarsInEachLevel(int newVal)
@@ -129,7 +127,6 @@ public class LevelSelection : MonoBehaviour
 	{
 		Initialize();
 		int total = 0;
-		int LocalValue = 0;
 				// All 10 start locked with sprite 3 before the unlocked ones are redrawn.
 				for (int i=0; i<10; i++)
 				{
@@ -149,10 +146,9 @@ public class LevelSelection : MonoBehaviour
 				LocalCounter=0;
 				else
 				LocalCounter++;
-				LocalValue = i + 1;
 				// Stars are keyed by 1-based level number while the arrays are 0-based.
-				LocalValue = GetTotalStarsInEachLevel(LocalValue);
-				for (int j = 0; j < LocalValue; j++)
+				int starCount = GetTotalStarsInEachLevel(i + 1);
+				for (int j = 0; j < starCount; j++)
 					{
 						levelwiseStars[i].totalStar[j].SetActive(true);
 					}
