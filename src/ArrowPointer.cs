@@ -19,7 +19,7 @@ public class ArrowPointer : MonoBehaviour {
 
 		ArrowtargetList	=levelManager.currlevel.ArrowTargetList;
 
-		arrowPointer = GameObject.FindGameObjectWithTag ("Arrow").gameObject;
+		arrowPointer = GameObject.FindGameObjectWithTag ("Arrow");
 	}
 
 	public GameObject arrowPointer;

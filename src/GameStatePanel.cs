@@ -94,7 +94,7 @@ public class GameStatePanel : MonoBehaviour
 		Debug.Log("HELLO " +luckyNo);
 		// Random.Range(1, Length) gives values 1 to Length-1, so with four sprites luckyNo is 1 to
 		// 3 and the sprite index is 0 to 2.
-		ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites [luckyNo - 1];
+		ref_inventory.sprite = ref_inventorySprites [luckyNo - 1];
 
 		if (luckyNo == 1) {
 			ref_bonusMsg.text = "You have been awarded with 100 Gold";

@@ -163,7 +163,7 @@ public class Parking : MonoBehaviour
 			if(soundController!=null)
 				soundController.LevelCompleteSound();
 
-			if(IntegrationManager.Instance!=false)
+			if(IntegrationManager.Instance!=null)
 			{
 				IntegrationManager.Instance.OnGameCompleted();
 				IntegrationManager.Instance.SetEvent("Game Complete , level"+UIController.SelectedLevel);

@@ -35,7 +35,7 @@ public class PlayerController : MonoBehaviour
 
 		// Reacts only while the vehicle body carries the Player tag, and only to objects tagged
 		// Hurdles.
-		if(vehicleBody.gameObject.tag.Equals("Player") && coll.gameObject.tag.Equals("Hurdles"))
+		if(vehicleBody.tag.Equals("Player") && coll.gameObject.tag.Equals("Hurdles"))
 		{
 
 			uimanager.left.SetActive(false);
@@ -72,7 +72,7 @@ public class PlayerController : MonoBehaviour
 	void OnTriggerEnter(Collider coll)
 	{
 
-		if(vehicleBody.gameObject.tag.Equals("Player") && coll.gameObject.tag.Equals("Star"))
+		if(vehicleBody.tag.Equals("Player") && coll.gameObject.tag.Equals("Star"))
 		{
 		    GameObject g = Instantiate(starParticlesEffect);
 			g.transform.position= coll.gameObject.transform.position;

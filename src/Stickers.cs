@@ -11,7 +11,7 @@ public class Stickers : MonoBehaviour {
 		// Every renderer gets matList[index]; index must be within matList.
 		for(int i=0; i<stickersList.Length; i++)
 		{
-			stickersList[i].GetComponent<MeshRenderer>().material =  matList[index];
+			stickersList[i].material =  matList[index];
 		}
 	}
 }

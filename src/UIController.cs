@@ -118,7 +118,7 @@ public class UIController : MonoBehaviour {
 				print ("server values");
 				// Only a null price falls back to "8.99$"; an empty string is shown as is.
 				if (IntegrationManager.Instance.getLocalizePrice ("unlock_all") != null) {
-			unlockAll_txt.text = IntegrationManager.Instance.getLocalizePrice ("unlock_all")+"";
+			unlockAll_txt.text = IntegrationManager.Instance.getLocalizePrice ("unlock_all");
 				} else {
 						unlockAll_txt.text = "8.99$";
 				}
@@ -201,9 +201,9 @@ public class UIController : MonoBehaviour {
 
 	void PopUpShow(GameObject freeCash)
 	{
-		PopUpObj=(GameObject) Instantiate (freeCash);
+		PopUpObj=Instantiate (freeCash);
 		// false keeps the prefab's local position and scale under this object.
-		PopUpObj.gameObject.transform.SetParent (transform,false);
+		PopUpObj.transform.SetParent (transform,false);
 	}
 	public void PlayTweenAnim(int animMode)
 	{
