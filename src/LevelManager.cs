@@ -25,32 +25,32 @@ public class LevelManager : MonoBehaviour
 		vehicle.transform.localEulerAngles=currlevel.vehiclePos.localEulerAngles;
 		print("vehicle pos after "+currlevel.vehiclePos.localPosition);
 
-		int counter = PlayerPrefs.GetInt("SelectedVehicleColor",0);
+		int colorIndex = PlayerPrefs.GetInt("SelectedVehicleColor",0);
 		// Only the texture of the saved colour is copied onto the car body, not the whole
 		// material.
-		vehicle.GetComponent<PlayerController>().vehicleBody.GetComponent<MeshRenderer>().material.mainTexture=CarMat[counter].mainTexture;
+		vehicle.GetComponent<PlayerController>().vehicleBody.GetComponent<MeshRenderer>().material.mainTexture=CarMat[colorIndex].mainTexture;
 	}
 
 	void CheckLevelToEnable()
 	{
-		int counter = 0;
+		int levelNo = 0;
 		if(UIController.SelectedMissionMode ==1)
 		{
-			counter= UIController.SelectedLevel;
+			levelNo= UIController.SelectedLevel;
 		}
 		else if(UIController.SelectedMissionMode ==2)
 		{
 			// Each mission mode holds ten levels, so mode 2 level 3 becomes list position 13,
 			// index 12.
-			counter=10+ UIController.SelectedLevel;
+			levelNo=10+ UIController.SelectedLevel;
 		}
 		else if(UIController.SelectedMissionMode ==3)
 		{
-			counter=20+ UIController.SelectedLevel;
+			levelNo=20+ UIController.SelectedLevel;
 		}
-		// An unknown mode leaves counter at 0, and the index of -1 would then throw.
-		LevelList[counter-1].SetActive(true);
-		currlevel =LevelList[counter-1].GetComponent<Level>();
+		// An unknown mode leaves levelNo at 0, and the index of -1 would then throw.
+		LevelList[levelNo-1].SetActive(true);
+		currlevel =LevelList[levelNo-1].GetComponent<Level>();
 		print("vehicle pos "+currlevel.vehiclePos.localPosition );
 		CarEnable();
 	}

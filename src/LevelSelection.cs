@@ -205,15 +205,15 @@ public class LevelSelection : MonoBehaviour
 
 	void LevelObjectiveDescription(int val)
 	{
-		int Value=0;
-		// val is 1-based (1 to 10); a mode outside 1 to 3 leaves Value at 0.
+		int noOfTask=0;
+		// val is 1-based (1 to 10); a mode outside 1 to 3 leaves noOfTask at 0.
 		if (UIController.SelectedMissionMode == 1)
-			Value=EasyModeNoOfTask[val-1];
+			noOfTask=EasyModeNoOfTask[val-1];
 		else if (UIController.SelectedMissionMode == 2)
-			Value=MediumModeNoOfTask[val-1];
+			noOfTask=MediumModeNoOfTask[val-1];
 		
 		else if (UIController.SelectedMissionMode == 3)
-			Value=HardModeNoOfTask[val-1];
+			noOfTask=HardModeNoOfTask[val-1];
 		
 		// Assumes at least 3 objective panels.
 		for (int i = 0; i < 3; i++) {

@@ -199,9 +199,9 @@ public class UIController : MonoBehaviour {
 			PopUpShow(storeUI);
 	}
 
-	void PopUpShow(GameObject freeCash)
+	void PopUpShow(GameObject popUp)
 	{
-		PopUpObj=Instantiate (freeCash);
+		PopUpObj=Instantiate (popUp);
 		// false keeps the prefab's local position and scale under this object.
 		PopUpObj.transform.SetParent (transform,false);
 	}
